@@ -341,6 +341,7 @@ namespace WelnoRel.SAMS.UDT
 		private DataSet		mDataSet;
 		private ArrayList	mArrayList;
 		private string		msDomainName;
+		[NonSerialized]
 		private	ManagementObjectCollection moManagementObjectCollection;
 		/// <summary>
 		/// Static, so one value is shared by every UDTResult in the process and is written into
