@@ -524,7 +524,7 @@ namespace WelnoRel.SAMS.UDT
 				// The folder sits under the process's current directory, not the executable's
 				// folder, so logs land wherever the working directory points at the time of the
 				// call.
-				strPath = System.Environment.CurrentDirectory.ToString() + "\\" + "Error_Logs";
+				strPath = System.Environment.CurrentDirectory + "\\" + "Error_Logs";
 				// CreateDirectory does nothing if the folder already exists, so it runs on every
 				// call before the file is opened.
 				System.IO.Directory.CreateDirectory(strPath);
@@ -562,7 +562,7 @@ namespace WelnoRel.SAMS.UDT
 			string strFileName=null;
 			try
 			{
-				strPath = System.Environment.CurrentDirectory.ToString() + "\\" + "Error_Logs";
+				strPath = System.Environment.CurrentDirectory + "\\" + "Error_Logs";
 				System.IO.Directory.CreateDirectory(strPath);
 				// The caller's string becomes part of the file name, so each distinct value gets
 				// its own daily file beside the plain ErrorLog file.
