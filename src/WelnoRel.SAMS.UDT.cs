@@ -556,7 +556,7 @@ namespace WelnoRel.SAMS.UDT
 		}
 		
 		
-		public void WriteError(string	str)
+		public void WriteError(string	strLogName)
 		{
 			string strPath=null;
 			string strFileName=null;
@@ -564,9 +564,9 @@ namespace WelnoRel.SAMS.UDT
 			{
 				strPath = System.Environment.CurrentDirectory + "\\" + "Error_Logs";
 				System.IO.Directory.CreateDirectory(strPath);
-				// The caller's string becomes part of the file name, so each distinct value gets
+				// The log name becomes part of the file name, so each distinct name gets
 				// its own daily file beside the plain ErrorLog file.
-				strFileName= "\\" + "ErrorLogs-" + str + " " + System.DateTime.Today.Year.ToString() + " " + System.DateTime.Today.Month.ToString("0#") + " " + System.DateTime.Today.Day.ToString("0#") + ".txt";
+				strFileName= "\\" + "ErrorLogs-" + strLogName + " " + System.DateTime.Today.Year.ToString() + " " + System.DateTime.Today.Month.ToString("0#") + " " + System.DateTime.Today.Day.ToString("0#") + ".txt";
 				using(System.IO.FileStream fs = new System.IO.FileStream(strPath + strFileName,System.IO.FileMode.Append))
 				{
 					using(System.IO.StreamWriter sw = new System.IO.StreamWriter(fs))
