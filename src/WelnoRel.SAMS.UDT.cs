@@ -524,13 +524,13 @@ namespace WelnoRel.SAMS.UDT
 				// The folder sits under the process's current directory, not the executable's
 				// folder, so logs land wherever the working directory points at the time of the
 				// call.
-				strPath = System.Environment.CurrentDirectory + "\\" + "Error_Logs";
+				strPath = System.Environment.CurrentDirectory + "\\Error_Logs";
 				// CreateDirectory does nothing if the folder already exists, so it runs on every
 				// call before the file is opened.
 				System.IO.Directory.CreateDirectory(strPath);
 				// The file name carries only the date with month and day padded to two digits
 				// (month 3 becomes "03"), so all calls on one day append to the same file.
-				strFileName= "\\" + "ErrorLog " + System.DateTime.Today.Year.ToString() + " " + System.DateTime.Today.Month.ToString("0#") + " " + System.DateTime.Today.Day.ToString("0#") + ".txt";
+				strFileName= "\\ErrorLog " + System.DateTime.Today.Year.ToString() + " " + System.DateTime.Today.Month.ToString("0#") + " " + System.DateTime.Today.Day.ToString("0#") + ".txt";
 				// Append mode creates the file when it is missing and otherwise writes after the
 				// existing content.
 				using(System.IO.FileStream fs = new System.IO.FileStream(strPath + strFileName,System.IO.FileMode.Append))
@@ -541,7 +541,7 @@ namespace WelnoRel.SAMS.UDT
 						sw.WriteLine();
 						// The domain name comes from the static field shared by all instances, not
 						// from this object's MsDomainName.
-						sw.WriteLine("[" + System.DateTime.Now.ToString() + "]" + "     Domain Name: [" + psDomainName + "]");
+						sw.WriteLine("[" + System.DateTime.Now.ToString() + "]     Domain Name: [" + psDomainName + "]");
 						sw.WriteLine(this.msSource);
 						sw.WriteLine("---------------------------------------------------------");					
 						sw.WriteLine(this.msMessage);					
@@ -562,18 +562,18 @@ namespace WelnoRel.SAMS.UDT
 			string strFileName=null;
 			try
 			{
-				strPath = System.Environment.CurrentDirectory + "\\" + "Error_Logs";
+				strPath = System.Environment.CurrentDirectory + "\\Error_Logs";
 				System.IO.Directory.CreateDirectory(strPath);
 				// The log name becomes part of the file name, so each distinct name gets
 				// its own daily file beside the plain ErrorLog file.
-				strFileName= "\\" + "ErrorLogs-" + strLogName + " " + System.DateTime.Today.Year.ToString() + " " + System.DateTime.Today.Month.ToString("0#") + " " + System.DateTime.Today.Day.ToString("0#") + ".txt";
+				strFileName= "\\ErrorLogs-" + strLogName + " " + System.DateTime.Today.Year.ToString() + " " + System.DateTime.Today.Month.ToString("0#") + " " + System.DateTime.Today.Day.ToString("0#") + ".txt";
 				using(System.IO.FileStream fs = new System.IO.FileStream(strPath + strFileName,System.IO.FileMode.Append))
 				{
 					using(System.IO.StreamWriter sw = new System.IO.StreamWriter(fs))
 					{
 						sw.WriteLine();
 						sw.WriteLine();
-						sw.WriteLine("[" + System.DateTime.Now.ToString() + "]" + "     Domain Name: [" + psDomainName + "]");
+						sw.WriteLine("[" + System.DateTime.Now.ToString() + "]     Domain Name: [" + psDomainName + "]");
 						sw.WriteLine(this.msSource);
 						sw.WriteLine("---------------------------------------------------------");					
 						sw.WriteLine(this.msMessage);													
